@@ -1,0 +1,39 @@
+using NuclearLib.ModContent;
+using Unity.Netcode;
+using UnityEngine;
+
+namespace NuclearLib.Patches
+{
+    internal static class Patch_NetworkBehaviour
+    {
+        private static void PreStart(NetworkBehaviour __instance)
+        {
+            foreach (var kv in Plugin.ModBehaviours)
+            {
+                // Compares against the runtime type, so registrations for subclasses of the
+                // patched declaring type also match here.
+                if (kv.Key.IsAssignableFrom(__instance.GetType()) == true)
+                {
+                    foreach(var type in kv.Value)
+                    {
+                        // Components are added before the original Start runs, so they exist when
+                        // it does.
+                        ModBehaviour behaviour = (ModBehaviour)__instance.gameObject.AddComponent(type);
+                        behaviour.Original = __instance;
+                        behaviour.PreStart();
+                    }
+                }
+            }
+        }
+
+        private static void PostStart(NetworkBehaviour __instance)
+        {
+            // Covers every ModBehaviour on the object, including ones added by other components'
+            // PreStart.
+            foreach (var behaviour in __instance.gameObject.GetComponents<ModBehaviour>())
+            {
+                behaviour.PostStart();
+            }
+        }
+    }
+}
