@@ -6,7 +6,7 @@ namespace NuclearLib.Patches
 {
     internal static class Patch_NetworkBehaviour
     {
-        private static void PreStart(NetworkBehaviour __instance)
+        internal static void PreStart(NetworkBehaviour __instance)
         {
             foreach (var kv in Plugin.ModBehaviours)
             {
@@ -26,7 +26,7 @@ namespace NuclearLib.Patches
             }
         }
 
-        private static void PostStart(NetworkBehaviour __instance)
+        internal static void PostStart(NetworkBehaviour __instance)
         {
             // Covers every ModBehaviour on the object, including ones added by other components'
             // PreStart.

@@ -1,0 +1,48 @@
+// Stand-in for the game's classes that the plugin patches: only the members it names.
+using Unity.Netcode;
+
+public class EnemyAI : NetworkBehaviour
+{
+    public bool isEnemyDead;
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void DoAIInterval()
+    {
+    }
+
+    public virtual void KillEnemy(bool destroy = false)
+    {
+        isEnemyDead = true;
+    }
+}
+
+public class GrabbableObject : NetworkBehaviour
+{
+    public bool isBeingUsed;
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void ItemActivate(bool used, bool buttonDown = true)
+    {
+        isBeingUsed = used;
+    }
+}
+
+public class ExtensionLadderItem : GrabbableObject
+{
+}
+
+namespace GameNetcodeStuff
+{
+    public class PlayerControllerB : NetworkBehaviour
+    {
+        private void Start()
+        {
+        }
+    }
+}
