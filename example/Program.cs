@@ -32,7 +32,7 @@ namespace Example
             enemy.KillEnemy(true);
             Console.WriteLine($"isEnemyDead: {enemy.isEnemyDead}");
 
-            var item = new GameObject().AddComponent<ExtensionLadderItem>();
+            var item = new GameObject().AddComponent<GrabbableObject>();
             item.gameObject.SendMessage("Start");
             item.ItemActivate(true, false);
             Console.WriteLine($"isBeingUsed: {item.isBeingUsed}");

@@ -33,10 +33,6 @@ public class GrabbableObject : NetworkBehaviour
     }
 }
 
-public class ExtensionLadderItem : GrabbableObject
-{
-}
-
 namespace GameNetcodeStuff
 {
     public class PlayerControllerB : NetworkBehaviour

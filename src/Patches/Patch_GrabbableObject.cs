@@ -9,7 +9,7 @@ namespace NuclearLib.Patches
     {
         [HarmonyPatch(nameof(GrabbableObject.ItemActivate))]
         [HarmonyPrefix]
-        private static bool PreItemActivate(ExtensionLadderItem __instance, bool used, bool buttonDown)
+        private static bool PreItemActivate(GrabbableObject __instance, bool used, bool buttonDown)
         {
             bool ret = true;
 
@@ -26,7 +26,7 @@ namespace NuclearLib.Patches
 
         [HarmonyPatch(nameof(GrabbableObject.ItemActivate))]
         [HarmonyPostfix]
-        private static void PostItemActivate(ExtensionLadderItem __instance, bool used, bool buttonDown)
+        private static void PostItemActivate(GrabbableObject __instance, bool used, bool buttonDown)
         {
             var behaviours = __instance.gameObject.GetComponents<ModItem>();
             foreach (var behaviour in behaviours)

@@ -28,11 +28,13 @@ namespace NuclearLib.Patches
 
         internal static void PostStart(NetworkBehaviour __instance)
         {
-            // Covers every ModBehaviour on the object, including ones added by other components'
-            // PreStart.
+            // Covers only the ModBehaviours that this component's PreStart added.
             foreach (var behaviour in __instance.gameObject.GetComponents<ModBehaviour>())
             {
-                behaviour.PostStart();
+                if (behaviour.Original == __instance)
+                {
+                    behaviour.PostStart();
+                }
             }
         }
     }
