@@ -42,23 +42,23 @@ namespace NuclearLib
         }
 
         /// <summary>
-        /// behaviourType is the game component to extend, and T is the behaviour attached to it.
+        /// targetType is the game component to extend, and T is the behaviour attached to it.
         /// Registration must happen before those objects start, or they get no behaviour.
         /// </summary>
-        public static void RegisterModBehaviour<T>(Type behaviourType) where T : ModBehaviour
+        public static void RegisterModBehaviour<T>(Type targetType) where T : ModBehaviour
         {
-            if (ModBehaviours.TryGetValue(behaviourType, out var list))
+            if (ModBehaviours.TryGetValue(targetType, out var list))
             {
                 list.Add(typeof(T));
             }
             else
             {
-                ModBehaviours.Add(behaviourType, [typeof(T)]);
+                ModBehaviours.Add(targetType, [typeof(T)]);
             }
             Log.LogInfo($"Registered ModBehaviour [{typeof(T).FullName}]");
             // Applying the patch runs every time, but IsMethodPatched turns repeat calls into
             // no-ops.
-            ApplyPatch(behaviourType);
+            ApplyPatch(targetType);
         }
 
         private static void ApplyPatch(Type type)
