@@ -13,8 +13,7 @@ namespace NuclearLib.Patches
         {
             bool ret = true;
 
-            var behaviours = __instance.gameObject.GetComponents<ModItem>();
-            foreach (var behaviour in behaviours)
+            foreach (var behaviour in __instance.gameObject.GetComponents<ModItem>())
             {
                 // Short-circuits like PreKillEnemy, so the first false stops further checks.
                 ret = ret && behaviour.PreItemActivate(used, buttonDown);
@@ -28,8 +27,7 @@ namespace NuclearLib.Patches
         [HarmonyPostfix]
         private static void PostItemActivate(GrabbableObject __instance, bool used, bool buttonDown)
         {
-            var behaviours = __instance.gameObject.GetComponents<ModItem>();
-            foreach (var behaviour in behaviours)
+            foreach (var behaviour in __instance.gameObject.GetComponents<ModItem>())
             {
                 // Runs even when a prefix cancelled activation.
                 behaviour.PostItemActivate(used, buttonDown);

@@ -12,7 +12,7 @@ namespace NuclearLib.Patches
             {
                 // Compares against the runtime type, so registrations for subclasses of the
                 // patched declaring type also match here.
-                if (kv.Key.IsAssignableFrom(__instance.GetType()) == true)
+                if (kv.Key.IsAssignableFrom(__instance.GetType()))
                 {
                     foreach(var type in kv.Value)
                     {
