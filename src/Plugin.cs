@@ -7,8 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Unity.Netcode;
-using UnityEngine;
 
 namespace NuclearLib
 {

@@ -1,6 +1,5 @@
 using HarmonyLib;
 using NuclearLib.ModContent;
-using UnityEngine;
 
 namespace NuclearLib.Patches
 {

@@ -1,6 +1,5 @@
 using NuclearLib.ModContent;
 using Unity.Netcode;
-using UnityEngine;
 
 namespace NuclearLib.Patches
 {
